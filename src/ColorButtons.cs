@@ -67,7 +67,7 @@ public class ColorButtons : MonoBehaviour {
 
         // In two-color mode only the two chosen colors stay visible. Re-enabling the parent UIGrid
         // afterwards makes it lay out again without the hidden buttons.
-        if (GameEngine.mode == GameMode.Mode_Two)
+        if (GameEngine.mode == GameEngine.GameMode.Color_2)
         {
             if (colorType != GameEngine.ColorMode_Color_1 && colorType != GameEngine.ColorMode_Color_2)
                 gameObject.SetActive(false);
@@ -153,7 +153,7 @@ public class ColorButtons : MonoBehaviour {
         // Tutorial phases 0-3 highlight the first mode color and phases 4-7 the second. Phase 8
         // highlights every button, phase 9 restores normal scale, and any later phase ends the
         // tutorial.
-        if (GameEngine.mode == GameMode.Mode_Two && engine.bStartTutorial)
+        if (GameEngine.mode == GameEngine.GameMode.Color_2 && engine.bStartTutorial)
         {
             if (engine.nTutorialPhase < 4)
             {

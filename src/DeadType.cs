@@ -9,7 +9,7 @@ public class DeadType : MonoBehaviour {
         UIManager manager = GameObject.Find("UIManager").GetComponent<UIManager>();
         manager.GameOverPanel();
 
-        if (GameEngine.mode == GameMode.Mode_Two)
+        if (GameEngine.mode == GameEngine.GameMode.Color_2)
         {
             // A revive is offered once per run, and only when the score reaches half the best. For
             // example, with a best of 40, a score of 20 qualifies.

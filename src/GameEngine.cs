@@ -716,7 +716,7 @@ public class PlayerData
     public static int BestScore_4Color;
     
     // GET_SKINS
-    public static bool LanraRiaDown;
+    public static bool StellarFoxDown;
 
     public static bool FacebookLike;
 

@@ -262,6 +262,8 @@ public class Global : MonoBehaviour {
 
 	public bool bRemoveADTest;
 
+	public enum ADState { REWARD = 1 }
+
 	public static int ADType;
 	public static bool bReserveAD =  false;
 

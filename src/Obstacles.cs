@@ -63,7 +63,7 @@ public class Obstacles : MonoBehaviour
 
         if (GameEngine.bGameStart)
         {
-            if (GameEngine.mode == GameEngine.GameMode.Color_1)
+            if (GameEngine.mode == GameEngine.GameMode.Color_2)
             {
                 if (!isDoubleColor)
                 {
@@ -99,7 +99,7 @@ public class Obstacles : MonoBehaviour
             if (!isDoubleColor)
             {
 
-                // Only Color_4 biases toward the previous colour. In Color_1, ran already holds
+                // Only Color_4 biases toward the previous colour. In Color_2, ran already holds
                 // one of the two mode colours.
                 if (GameEngine.mode == GameEngine.GameMode.Color_4)
                 {
@@ -118,9 +118,9 @@ public class Obstacles : MonoBehaviour
             }
             else
             {
-                // In Color_1 a double obstacle always carries both mode colours, and ran is
+                // In Color_2 a double obstacle always carries both mode colours, and ran is
                 // unused. If both mode colours are the same, only one flag ends up set.
-                if (GameEngine.mode == GameEngine.GameMode.Color_1)
+                if (GameEngine.mode == GameEngine.GameMode.Color_2)
                 {
                     switch (GameEngine.ColorMode_Color_1)
                     {

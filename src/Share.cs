@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.IO;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Saves a screenshot and, on device, opens the Android share sheet with the image and a text

@@ -29,14 +29,14 @@ public class Timer : MonoBehaviour
     }
 
     /// <summary>
-    /// Full time is 4 s in Color_1 or 8 s in Color_4, plus level × Interval_ExtraTime, and ball 1
-    /// adds its ability value. Example: level 2 with an interval of 0.5 in Color_1 gives 5 s.
+    /// Full time is 4 s in Color_2 or 8 s in Color_4, plus level × Interval_ExtraTime, and ball 1
+    /// adds its ability value. Example: level 2 with an interval of 0.5 in Color_2 gives 5 s.
     /// </summary>
     public void StartSetting()
     {
         penaltyTime = 0;
         playTime = 0;
-        if (GameEngine.mode == GameEngine.GameMode.Color_1)
+        if (GameEngine.mode == GameEngine.GameMode.Color_2)
         {
             if (PlayerData.SelectedBall == 1)
                 timer = 4.0f + PlayerData.ExtraTime_Level * UpgradeInfo.Interval_ExtraTime + UpgradeInfo.Abillity[PlayerData.SelectedBall];

@@ -335,7 +335,7 @@ public class UIManager : MonoBehaviour
         ResultCoin.text = GameEngine.Coin.ToString();
 
 
-        if(GameEngine.mode == GameEngine.GameMode.TWO_COLOR)
+        if(GameEngine.mode == GameEngine.GameMode.Color_2)
         {
             GameOver_Panel_Mode_Text.text = Global.Strings[0][1];
             // The best shown is the larger of this run and the stored best for the mode. The
@@ -946,7 +946,7 @@ public class UIManager : MonoBehaviour
 
     public void RestorePurchase()
     {
-
+        Global.pUnityIAP.RestorePurchase();
     }
     /// <summary>
     /// The panel's clip offset moves with the content, 1000 to the right, so the clipped window

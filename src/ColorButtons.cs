@@ -100,10 +100,13 @@ public class ColorButtons : MonoBehaviour {
                 }
 
                 GameEngine.bPressed = true;
-                // Obj_Data is indexed by QueueStack before MovingQueue runs, so QueueStack must
-                // point at a valid entry here.
-                queue = new ObjectQueue(GameEngine.Obj_Data[GameEngine.QueueStack].Pos, isCyan, isMagenta, isYellow, isBlack, false);
-                engine.MovingQueue(queue);
+                // Obj_Data is indexed by QueueStack before MovingQueue runs, so a press when every
+                // placed goal already has a shot queued adds nothing.
+                if (GameEngine.QueueStack < GameEngine.Obj_Data.Count)
+                {
+                    queue = new ObjectQueue(GameEngine.Obj_Data[GameEngine.QueueStack].Pos, isCyan, isMagenta, isYellow, isBlack, false);
+                    engine.MovingQueue(queue);
+                }
             }
 
             else if (GameEngine.Obj_Queue[GameEngine.Obj_Queue.Count - 1].Pos == GameEngine.Obj_Data[GameEngine.QueueStack-1].Pos)

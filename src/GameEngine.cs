@@ -126,7 +126,9 @@ public class GameEngine : MonoBehaviour {
         uiManager = GameObject.Find("UIManager").GetComponent<UIManager>();
 
         // Statics keep their values when ReloadScene loads the scene again, so they are reset here
-        // before anything reads them.
+        // before anything reads them. bGameStart is among them: the colour spreads created below
+        // colour themselves on enable while it is still true from the last run.
+        bGameStart = false;
         bPressed = false;
         Obj_Queue.Clear();
         Obj_Data.Clear();
@@ -170,7 +172,6 @@ public class GameEngine : MonoBehaviour {
         else{
             ChanceToCoin = 3 + PlayerData.ExtraCoinChance_Level*UpgradeInfo.Interval_ExtraCoinChance;
         }
-        bGameStart = false;
         cam = Camera.main;
         CreateObstacle();       // 오브젝트 생성 
 

@@ -235,19 +235,25 @@ namespace StandIn
 
         public static void Exception(Exception e)
         {
-            string where = e.StackTrace == null ? "" : " at " + e.StackTrace.Split('\n')[0].Trim();
-            Log.Add("exception", e.GetType().Name + ": " + e.Message + where);
+            string[] frames = (e.StackTrace ?? "").Split('\n').Select(l => l.Trim()).ToArray();
+            string where = frames.FirstOrDefault(l => l.StartsWith("at ") && !l.StartsWith("at System.")) ?? frames[0];
+            Log.Add("exception", e.GetType().Name + ": " + e.Message + " " + where);
         }
 
         /// <summary>SendMessage: every script on the object that has the method gets it, enabled or not.</summary>
         internal static void Message(GameObject go, string name, params object[] args)
         {
+            if (!Deliver(go, name, args))
+                Log.Add("log", "SendMessage " + name + " has no receiver on " + go.name);
+        }
+
+        static bool Deliver(GameObject go, string name, params object[] args)
+        {
             bool received = false;
             foreach (Component c in go.components.ToArray())
                 if (c is MonoBehaviour)
                     received |= Call(c, name, args);
-            if (!received)
-                Log.Add("log", "SendMessage " + name + " has no receiver on " + go.name);
+            return received;
         }
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator body)
@@ -336,9 +342,9 @@ namespace StandIn
             foreach (Collider2D[] pair in entered)
             {
                 if (pair[0].live && pair[1].live)
-                    Message(pair[0].gameObject, "OnTriggerEnter2D", pair[1]);
+                    Deliver(pair[0].gameObject, "OnTriggerEnter2D", pair[1]);
                 if (pair[0].live && pair[1].live)
-                    Message(pair[1].gameObject, "OnTriggerEnter2D", pair[0]);
+                    Deliver(pair[1].gameObject, "OnTriggerEnter2D", pair[0]);
             }
         }
 

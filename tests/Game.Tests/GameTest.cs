@@ -65,6 +65,36 @@ public abstract class GameTest : IDisposable
     protected static UIManager UI { get { return Get<UIManager>("UIManager"); } }
     protected static string Top { get { return UIManager.loadedObjects.Last().name; } }
 
+    protected static readonly string[] Buttons = { "Button_Cyan", "Button_Magenta", "Button_Yellow", "Button_Black" };
+
+    /// <summary>The colour buttons whose colours the next goal's obstacle takes (with no obstacle, the mode's first).</summary>
+    protected static string[] NextColours()
+    {
+        ObstacleParents parents = GameEngine.Obs[GameEngine.QueueStack].GetComponent<Goal>().Obstacle_1.GetComponent<ObstacleParents>();
+        GameObject shape = parents.DoubleColor.activeInHierarchy ? parents.DoubleColor : parents.Obs.activeInHierarchy ? parents.Obs : null;
+        if (shape == null)
+            return new[] { Buttons[GameEngine.ColorMode_Color_1] };
+        ObjectQueue data = shape.GetComponent<Obstacles>().Obstacle_Data;
+        return new[] { data.bCyan, data.bMagenta, data.bYellow, data.bBlack }.Select((on, i) => on ? Buttons[i] : null).Where(b => b != null).ToArray();
+    }
+
+    /// <summary>Presses the buttons together (a second press while the first is held), then lifts.</summary>
+    protected static void Shoot(params string[] buttons)
+    {
+        foreach (string b in buttons)
+            Host.Press(b, true);
+        Host.Press(buttons[0], false);
+    }
+
+    /// <summary>Shoots the right colours at the next goal and lets the ball get there.</summary>
+    protected static void Hit()
+    {
+        Shoot(NextColours());
+        Host.Wait(0.3f);
+    }
+
+    protected static Ball Player { get { return GameEngine.Player; } }
+
     protected static void NoExceptions() { Assert.DoesNotContain(Log.Lines, l => l.StartsWith("exception:")); }
 
     public void Dispose()

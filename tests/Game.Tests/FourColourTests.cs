@@ -1,0 +1,95 @@
+using StandIn;
+using UnityEngine;
+using Xunit;
+
+public class FourColourTests : GameTest
+{
+    public FourColourTests() : base(false) { }
+
+    static void Begin(int best, int coins)
+    {
+        PlayerPrefs.SetInt("BestScore_4Color", best);
+        PlayerPrefs.SetInt("Coin", coins);
+        Start();
+        Host.Click("btn_4Color");
+        Host.Wait(1);
+    }
+
+    [Fact]
+    public void ADoubleColourShotPassesAGoalOfThoseTwoColours()
+    {
+        UnityEngine.Random.InitState(4);
+        Begin(500, 50);
+        Assert.Equal(8f, Engine.timerGuage.timer);
+        Assert.Equal(4, System.Array.FindAll(Buttons, b => Engine.Color_4.transform.Find(b).gameObject.activeSelf).Length);
+        Host.Click("GoTo250");
+        for (int i = 0; i < 200 && NextColours().Length < 2; i++)
+            Hit();
+        string[] both = NextColours();
+        Assert.Equal(2, both.Length);
+
+        int score = GameEngine.Score;
+        Host.Press(both[0], true);
+        Host.Wait(0.02f);
+        SpriteRenderer spread = GameEngine.ColorSpread[GameEngine.ColorSpread.Count - 1].GetComponent<SpriteRenderer>();
+        Assert.NotEqual(new Color(0, 0, 0), spread.color);
+        Host.Press(both[1], true);
+        Host.Press(both[0], false);
+        Assert.True(GameEngine.Obj_Queue[0].bDoubleColor);
+        Assert.Equal(new Color(0, 0, 0), spread.color);
+        Host.Wait(0.3f);
+        Assert.Equal(score + 1, GameEngine.Score);
+    }
+
+    [Fact]
+    public void ASingleColourShotBouncesOffADoubleColourGoal()
+    {
+        UnityEngine.Random.InitState(4);
+        Begin(500, 50);
+        Host.Click("GoTo250");
+        for (int i = 0; i < 200 && NextColours().Length < 2; i++)
+            Hit();
+        int score = GameEngine.Score;
+        Shoot(NextColours()[0]);
+        Host.Wait(0.5f);
+        Assert.Equal(score, GameEngine.Score);
+        Assert.Equal(0, Player.Combo);
+        Assert.False(Ball.bDead);
+    }
+
+    [Fact]
+    public void TheJumpStartTakesItsCoinsAndStartsTheScoreThere()
+    {
+        Begin(1000, 120);
+        Assert.True(Engine.Jump_Panel.activeSelf);
+        Assert.True(Engine.Jump_500.activeSelf);
+        Host.Click("GoTo500");
+        Assert.Equal(20, PlayerData.Coin);
+        Assert.Equal(20, PlayerPrefs.GetInt("Coin", 0));
+        Assert.Equal(500, GameEngine.Score);
+        Assert.Equal(160, Timer.playTime);
+        Assert.False(Engine.Jump_Panel.activeSelf);
+        Hit();
+        Assert.Equal(501, GameEngine.Score);
+    }
+
+    [Fact]
+    public void TheJumpIsOfferedByBestScoreAndCoins()
+    {
+        Begin(0, 0);
+        Assert.True(Engine.Tuto_Panel.activeSelf);
+        Assert.False(Engine.Jump_Panel.activeSelf);
+        int[][] cases = { new[] { 500, 49, 0, 0 }, new[] { 500, 50, 1, 0 }, new[] { 1000, 99, 1, 0 }, new[] { 1000, 100, 1, 1 }, new[] { 499, 500, 0, 0 } };
+        foreach (int[] c in cases)
+        {
+            Engine.Tuto_Panel.SetActive(false);
+            Engine.Jump_Panel.SetActive(false);
+            PlayerData.BestScore_4Color = c[0];
+            PlayerData.Coin = c[1];
+            Engine.SetElevate();
+            Assert.Equal(c[2] == 1, Engine.Jump_Panel.activeSelf);
+            Assert.Equal(c[2] == 0, Engine.Tuto_Panel.activeSelf);
+            Assert.Equal(c[3] == 1, Engine.Jump_500.activeSelf && Engine.Jump_Panel.activeSelf);
+        }
+    }
+}

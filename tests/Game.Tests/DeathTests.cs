@@ -45,6 +45,11 @@ public class DeathTests : GameTest
         Assert.Contains("leaderboard: report 3 to YOUR_LEADERBOARD_ID_2", Log.Lines);
         Host.Click("btn_NoThanks");
         Assert.Equal("Result", Top);
+        Host.Click("btn_ResultShop");
+        Assert.False(UI.GameoverPanel.activeSelf);
+        Host.Click("btn_Back_Shop");
+        Assert.True(UI.GameoverPanel.activeSelf);
+        Assert.Equal("Result", Top);
     }
 
     [Fact]

@@ -45,13 +45,14 @@ public static class Host
 
     public static void Press(string name, bool down) { Active(name).SendMessage("OnPress", down); }
 
-    /// <summary>The key is held for one frame.</summary>
+    /// <summary>The key is held for one frame, then let go for one.</summary>
     public static void Key(string key)
     {
         KeyCode code = (KeyCode)Enum.Parse(typeof(KeyCode), key);
         Input.Held.Add(code);
         Runtime.Frame(FrameTime);
         Input.Held.Remove(code);
+        Runtime.Frame(FrameTime);
     }
 
     public static void Focus(bool focus)

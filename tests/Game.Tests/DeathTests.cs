@@ -128,7 +128,7 @@ public class DeathTests : GameTest
         Assert.DoesNotContain("ad: rewarded ad shown", Log.Lines);
         ScoreAndDie(1);
         Assert.Contains("ad: rewarded ad shown", Log.Lines);
-        Assert.Equal(30, PlayerPrefs.GetInt("Coin", 0));
+        Assert.Equal(30 + GameEngine.Coin, PlayerPrefs.GetInt("Coin", 0));
     }
 
     [Fact]

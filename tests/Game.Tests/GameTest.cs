@@ -24,6 +24,7 @@ public abstract class GameTest : IDisposable
         Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", saves);
         Environment.SetEnvironmentVariable("LANG", "en_US.UTF-8");
         Fresh();
+        UnityEngine.Random.InitState(7);
         if (start)
             Start();
     }

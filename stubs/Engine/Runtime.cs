@@ -215,7 +215,7 @@ namespace StandIn
             if (methods.TryGetValue(key, out MethodInfo found))
                 return found;
             for (Type t = type; t != null && found == null; t = t.BaseType)
-                found = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                found = t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
                     .FirstOrDefault(m => m.Name == name && m.GetParameters().Length == args);
             methods[key] = found;
             return found;

@@ -4,8 +4,10 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using StandIn;
 using UnityEngine;
 
@@ -70,7 +72,7 @@ public static class Host
         GameObject go = Find(name) ?? throw new ArgumentException("no object is called " + name);
         foreach (MonoBehaviour script in go.GetComponents<MonoBehaviour>())
         {
-            MethodInfo m = script.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public);
+            MethodInfo m = script.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public);
             if (m == null || m.GetParameters().Length != args.Length)
                 continue;
             Runtime.Call(script, method, m.GetParameters().Select((p, i) => Convert(args[i], p.ParameterType)).ToArray());
@@ -169,6 +171,9 @@ public static class Host
     static void Main()
     {
         Log.Echo = Console.WriteLine;
+        // DllImport("__Internal") names the app's own binary; here that is the native stand-in beside the program.
+        NativeLibrary.SetDllImportResolver(typeof(UIManager).Assembly, (name, assembly, path) =>
+            name == "__Internal" ? NativeLibrary.Load(Path.Combine(AppContext.BaseDirectory, "libshare.so")) : IntPtr.Zero);
         Boot();
         string line;
         while ((line = Console.ReadLine()) != null)

@@ -329,7 +329,7 @@ public static class GameScene
         Button("btn_NoThanks", ui.Revive, ui.ResultUI);
         ui.Result = Panel("Result", ui.MainScene_UI, false);
         Add<Animator>(ui.Result);
-        Add<UITransitionManager>(ui.Result);
+        Add<UITransitionManager>(ui.Result).anim = ui.Result.GetComponent<Animator>();
         Button("btn_Restart", ui.Result, ui.Restart);
         Button("btn_Home", ui.Result, ui.Home);
         Button("btn_ResultShop", ui.Result, ui.BuyBallsUI);

@@ -7,15 +7,6 @@ public class DeathTests : GameTest
 {
     public DeathTests() : base(false) { }
 
-    static void Begin(int best, int coins)
-    {
-        PlayerPrefs.SetInt("BestScore_4Color", best);
-        PlayerPrefs.SetInt("Coin", coins);
-        Start();
-        Host.Click("btn_4Color");
-        Host.Wait(1);
-    }
-
     /// <summary>Scores that many goals, then lets the gauge run out and the death animation end.</summary>
     static void ScoreAndDie(int goals)
     {
@@ -31,7 +22,7 @@ public class DeathTests : GameTest
     [Fact]
     public void AfterATimeOutTheGameOverShowsAndTheNewBestIsSaved()
     {
-        Begin(2, 0);
+        StartFourColours(2, 0);
         ScoreAndDie(3);
         Assert.Contains("phone: vibrate", Log.Lines);
         Assert.Contains("sound: Dead", Log.Lines);
@@ -55,7 +46,7 @@ public class DeathTests : GameTest
     [Fact]
     public void ACoinReviveTakesThirtyCoinsAndPlayGoesOn()
     {
-        Begin(0, 40);
+        StartFourColours(0, 40);
         ScoreAndDie(2);
         Vector3 start = Player.PrevDir;
         Assert.Equal(new Color(1, 1, 1), UI.Coin_Revive.color);
@@ -75,7 +66,7 @@ public class DeathTests : GameTest
     [Fact]
     public void RestartStartsTheSameModeAtOnce()
     {
-        Begin(10, 0);
+        StartFourColours(10, 0);
         ScoreAndDie(1);
         Assert.Equal("Result", Top);
         Host.Click("btn_Restart");
@@ -95,7 +86,7 @@ public class DeathTests : GameTest
     public void ReviveIsOfferedOncePerRunAndOnlyFromHalfTheBest()
     {
         PlayerPrefs.SetInt("ExtraCoinChance_Level", 97);
-        Begin(10, 100);
+        StartFourColours(10, 100);
         ScoreAndDie(5);
         Assert.Equal("Revive", Top);
         Host.Click("btn_ReviveCoin");
@@ -116,7 +107,7 @@ public class DeathTests : GameTest
     [Fact]
     public void AnAdReviveShowsTheAdAtTheNextDeath()
     {
-        Begin(0, 0);
+        StartFourColours(0, 0);
         ScoreAndDie(1);
         Assert.Equal(new Color(1, 0, 0), UI.Coin_Revive.color);
         Host.Click("btn_ReviveCoin");

@@ -6,20 +6,11 @@ public class FourColourTests : GameTest
 {
     public FourColourTests() : base(false) { }
 
-    static void Begin(int best, int coins)
-    {
-        PlayerPrefs.SetInt("BestScore_4Color", best);
-        PlayerPrefs.SetInt("Coin", coins);
-        Start();
-        Host.Click("btn_4Color");
-        Host.Wait(1);
-    }
-
     [Fact]
     public void ADoubleColourShotPassesAGoalOfThoseTwoColours()
     {
         UnityEngine.Random.InitState(4);
-        Begin(500, 50);
+        StartFourColours(500, 50);
         Assert.Equal(8f, Engine.timerGuage.timer);
         Assert.Equal(4, System.Array.FindAll(Buttons, b => Engine.Color_4.transform.Find(b).gameObject.activeSelf).Length);
         Host.Click("GoTo250");
@@ -45,7 +36,7 @@ public class FourColourTests : GameTest
     public void ASingleColourShotBouncesOffADoubleColourGoal()
     {
         UnityEngine.Random.InitState(4);
-        Begin(500, 50);
+        StartFourColours(500, 50);
         Host.Click("GoTo250");
         for (int i = 0; i < 200 && NextColours().Length < 2; i++)
             Hit();
@@ -60,7 +51,7 @@ public class FourColourTests : GameTest
     [Fact]
     public void TheJumpStartTakesItsCoinsAndStartsTheScoreThere()
     {
-        Begin(1000, 120);
+        StartFourColours(1000, 120);
         Assert.True(Engine.Jump_Panel.activeSelf);
         Assert.True(Engine.Jump_500.activeSelf);
         Host.Click("GoTo500");
@@ -76,7 +67,7 @@ public class FourColourTests : GameTest
     [Fact]
     public void TheJumpIsOfferedByBestScoreAndCoins()
     {
-        Begin(0, 0);
+        StartFourColours(0, 0);
         Assert.True(Engine.Tuto_Panel.activeSelf);
         Assert.False(Engine.Jump_Panel.activeSelf);
         int[][] cases = { new[] { 500, 49, 0, 0 }, new[] { 500, 50, 1, 0 }, new[] { 1000, 99, 1, 0 }, new[] { 1000, 100, 1, 1 }, new[] { 499, 500, 0, 0 } };

@@ -60,6 +60,16 @@ public abstract class GameTest : IDisposable
         Host.Wait(4);
     }
 
+    /// <summary>Starts with that four-colour best and those coins saved, and opens a four-colour game.</summary>
+    protected static void StartFourColours(int best, int coins)
+    {
+        PlayerPrefs.SetInt("BestScore_4Color", best);
+        PlayerPrefs.SetInt("Coin", coins);
+        Start();
+        Host.Click("btn_4Color");
+        Host.Wait(1);
+    }
+
     protected static T Get<T>(string name) where T : class { return Host.Find(name).GetComponent<T>(); }
 
     protected static GameEngine Engine { get { return Get<GameEngine>("GameEngine"); } }

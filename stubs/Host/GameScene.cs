@@ -18,7 +18,7 @@ public static class GameScene
         Runtime.Scenes["PreLoad"] = PreLoadScene;
         Runtime.Scenes["GameScene"] = MainScene;
         foreach (string sound in Sounds)
-            Resources.Assets["Audio/" + sound] = () => new AudioClip { name = sound, length = sound == "BGM" ? 180f : 1f };
+            Resources.Assets["Audio/" + sound] = () => new AudioClip { name = sound };
         foreach (string art in new[] { "Obstacles/Obstacle_Cirlce", "Obstacles/Obstacle_Spike", "SpreadShape/CircleSpread", "SpreadShape/SpikeSpread" })
             Resources.Assets[art] = () => new Sprite { name = art };
         foreach (string font in new[] { "Fonts/NotoSansKR", "Fonts/DolceVita" })

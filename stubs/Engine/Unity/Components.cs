@@ -9,11 +9,8 @@ using StandIn;
 
 namespace UnityEngine
 {
-    /// <summary>Placeholder sound: a name and a length, no samples.</summary>
-    public class AudioClip : Object
-    {
-        public float length;
-    }
+    /// <summary>Placeholder sound: a name, no samples.</summary>
+    public class AudioClip : Object { }
 
     public class AudioSource : Behaviour
     {

@@ -96,7 +96,7 @@ public static class Host
         float alpha = 1f;
         for (Transform t = go.transform; t != null; t = t.parent)
         {
-            UIRect rect = t.gameObject.GetComponent<UIPanel>() ?? (UIRect)t.gameObject.GetComponent<UIWidget>();
+            UIRect rect = t.gameObject.GetComponent<UIRect>();
             if (rect != null)
                 alpha *= rect.alpha;
         }

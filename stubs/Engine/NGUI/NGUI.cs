@@ -116,8 +116,8 @@ public class TweenAlpha : UITweener
 
     public float value
     {
-        get { UIRect r = GetComponent<UIPanel>() ?? (UIRect)GetComponent<UIWidget>(); return r != null ? r.alpha : own; }
-        set { UIRect r = GetComponent<UIPanel>() ?? (UIRect)GetComponent<UIWidget>(); if (r != null) r.alpha = value; else own = value; }
+        get { UIRect r = GetComponent<UIRect>(); return r != null ? r.alpha : own; }
+        set { UIRect r = GetComponent<UIRect>(); if (r != null) r.alpha = value; else own = value; }
     }
 
     protected override void Sample(float f) { value = from + (to - from) * f; }

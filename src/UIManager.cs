@@ -1065,6 +1065,10 @@ public class UIManager : MonoBehaviour
 								break;
 						}
 					}
+					else if (loadedObjects.Contains(PausePopup))
+					{
+						PopupClose();
+					}
 					else
 					{
 						PausePopupUI();

@@ -71,6 +71,9 @@ public class SettingsTests : GameTest
         Host.Key("Escape");
         Assert.Equal("PausePopup", Top);
         Assert.Equal(0f, Time.timeScale);
+        Host.Key("Escape");
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Empty(UIManager.loadedObjects);
     }
 
     [Fact]

@@ -131,8 +131,8 @@ public class ColorButtons : MonoBehaviour {
                 GameEngine.Obj_Queue[GameEngine.Obj_Queue.Count - 1] = queue;
 
                 // If that merged shot is the only one queued and the ball is already flying, the
-                // newest spread is recolored at once to show the change.
-                if (GameEngine.Obj_Queue.Count == 1 && Ball.bShoot == true)
+                // newest spread, if one is shown, is recolored at once to show the change.
+                if (GameEngine.Obj_Queue.Count == 1 && Ball.bShoot == true && GameEngine.ColorSpread.Count > 0)
                 {
                     GameEngine.ColorSpread[GameEngine.ColorSpread.Count - 1].GetComponent<ColorSpread>().Coloring();
                 }

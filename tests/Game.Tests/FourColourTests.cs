@@ -1,3 +1,4 @@
+using System.Linq;
 using StandIn;
 using UnityEngine;
 using Xunit;
@@ -6,10 +7,14 @@ public class FourColourTests : GameTest
 {
     public FourColourTests() : base(false) { }
 
-    [Fact]
-    public void ADoubleColourShotPassesAGoalOfThoseTwoColours()
+    /// <summary>High quality (2) turns the newest spread black at the merge; low quality (1) shows no spread to turn.</summary>
+    [Theory]
+    [InlineData(2)]
+    [InlineData(1)]
+    public void ADoubleColourShotPassesAGoalOfThoseTwoColours(int resolutionMode)
     {
         UnityEngine.Random.InitState(4);
+        PlayerPrefs.SetInt("ResolutionMode", resolutionMode);
         StartFourColours(500, 50);
         Assert.Equal(8f, Engine.timerGuage.timer);
         Assert.Equal(4, System.Array.FindAll(Buttons, b => Engine.Color_4.transform.Find(b).gameObject.activeSelf).Length);
@@ -22,12 +27,20 @@ public class FourColourTests : GameTest
         int score = GameEngine.Score;
         Host.Press(both[0], true);
         Host.Wait(0.02f);
-        SpriteRenderer spread = GameEngine.ColorSpread[GameEngine.ColorSpread.Count - 1].GetComponent<SpriteRenderer>();
-        Assert.NotEqual(new Color(0, 0, 0), spread.color);
+        Assert.True(Ball.bShoot);
+        SpriteRenderer spread = GameEngine.ColorSpread.Select(s => s.GetComponent<SpriteRenderer>()).LastOrDefault();
+        Assert.Equal(resolutionMode == 1, spread == null);
+        if (spread != null)
+            Assert.NotEqual(new Color(0, 0, 0), spread.color);
         Host.Press(both[1], true);
         Host.Press(both[0], false);
-        Assert.True(GameEngine.Obj_Queue[0].bDoubleColor);
-        Assert.Equal(new Color(0, 0, 0), spread.color);
+        NoExceptions();
+        ObjectQueue shot = GameEngine.Obj_Queue[0];
+        bool[] colours = { shot.bCyan, shot.bMagenta, shot.bYellow, shot.bBlack };
+        Assert.True(shot.bDoubleColor);
+        Assert.Equal(both, Buttons.Where((b, i) => colours[i]));
+        if (spread != null)
+            Assert.Equal(new Color(0, 0, 0), spread.color);
         Host.Wait(0.3f);
         Assert.Equal(score + 1, GameEngine.Score);
     }

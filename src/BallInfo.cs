@@ -43,7 +43,7 @@ public class BallInfo : MonoBehaviour {
             case 3:
                 BallName = Global.Strings[1][17];
                 // Shown as a percentage reduction, for example an ability of 0.8 displays 20%.
-                Description = Global.Strings[1][18] + ((1f - Abillity) * 100) + "%";
+                Description = Global.Strings[1][18] + ((1f - Abillity) * 100).ToString("G7") + "%";
                 bInApp = false;
                 break;
             case 4:

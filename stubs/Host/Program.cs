@@ -43,9 +43,18 @@ public static class Host
         return go;
     }
 
-    public static void Click(string name) { Active(name).SendMessage("OnClick"); }
+    /// <summary>NGUI delivers no tap or press to a widget whose alpha through its panels is 0.</summary>
+    static GameObject Visible(string name)
+    {
+        GameObject go = Active(name);
+        if (Alpha(go) <= 0.001f)
+            throw new ArgumentException("nothing visible is called " + name);
+        return go;
+    }
 
-    public static void Press(string name, bool down) { Active(name).SendMessage("OnPress", down); }
+    public static void Click(string name) { Visible(name).SendMessage("OnClick"); }
+
+    public static void Press(string name, bool down) { Visible(name).SendMessage("OnPress", down); }
 
     /// <summary>The key is held for one frame, then let go for one.</summary>
     public static void Key(string key)
@@ -66,10 +75,15 @@ public static class Host
 
     public static void Drag(string name, float dx, float dy) { Active(name).transform.localPosition += new Vector3(dx, dy, 0); }
 
+    /// <summary>The shop shows these methods' buttons only when the ball may be bought or selected.</summary>
+    static readonly Dictionary<string, string> ShopButtonOnly = new Dictionary<string, string> { { "BallBuy", "btn_Buy" }, { "SelectBall", "btn_Select" } };
+
     /// <summary>Calls a public method of a script on the object; arguments are numbers, true/false or names of objects.</summary>
     public static void Send(string name, string method, params string[] args)
     {
         GameObject go = Find(name) ?? throw new ArgumentException("no object is called " + name);
+        if (go.GetComponent<UIManager>() != null && ShopButtonOnly.TryGetValue(method, out string button))
+            throw new ArgumentException("UIManager." + method + " runs from the shop's button only (click " + button + ")");
         foreach (MonoBehaviour script in go.GetComponents<MonoBehaviour>())
         {
             MethodInfo m = script.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public);
@@ -88,7 +102,14 @@ public static class Host
             GameObject go = Find(arg) ?? throw new ArgumentException("no object is called " + arg);
             return type == typeof(GameObject) ? go : go.GetComponent(type);
         }
-        return System.Convert.ChangeType(arg, type, CultureInfo.InvariantCulture);
+        try
+        {
+            return System.Convert.ChangeType(arg, type, CultureInfo.InvariantCulture);
+        }
+        catch (Exception e) when (e is InvalidCastException || e is OverflowException)
+        {
+            throw new ArgumentException(arg + " cannot be passed as " + type.Name);
+        }
     }
 
     static float Alpha(GameObject go)

@@ -16,6 +16,7 @@ public class AdTests : GameTest
         Assert.Equal(30, PlayerPrefs.GetInt("Coin", 0));
         Assert.Equal("Popup", Top);
         Assert.Equal("+30 coins received!", UI.PopupLabel.text);
+        Host.Wait(0.1f);
         Host.Click("btn_PopupClose");
         Assert.Equal("MainUI", Top);
     }

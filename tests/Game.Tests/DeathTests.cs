@@ -38,6 +38,7 @@ public class DeathTests : GameTest
         Assert.Equal("Result", Top);
         Host.Click("btn_ResultShop");
         Assert.False(UI.GameoverPanel.activeSelf);
+        Host.Wait(0.1f);
         Host.Click("btn_Back_Shop");
         Assert.True(UI.GameoverPanel.activeSelf);
         Assert.Equal("Result", Top);

@@ -69,9 +69,11 @@ public class PurchaseTests : GameTest
         for (int i = 0; i < 5; i++)
             UI.Home();
         Assert.DoesNotContain("ad: interstitial shown", Log.Lines);
+        Host.Wait(0.1f);
         Host.Click("btn_FreeCoin");
         Assert.Equal(60, PlayerPrefs.GetInt("Coin", 0));
 
+        Host.Wait(0.1f);
         Host.Click("btn_PopupClose");
         Host.Click("Menu_RemoveAD");
         Assert.False(UI.ADRemove_Button.enabled);

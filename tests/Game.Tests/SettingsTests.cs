@@ -43,10 +43,12 @@ public class SettingsTests : GameTest
         Host.Key("Escape");
         Assert.Equal("MainUI", Top);
         Host.Click("Menu_Settings");
+        Host.Wait(0.1f);
         Host.Click("btn_Language");
         Assert.Equal("Language", Top);
         Host.Key("Escape");
         Host.Click("btn_Credit");
+        Host.Wait(0.1f);
         Host.Click("btn_Back_Credit");
         Assert.Equal(new[] { "MainUI", "Settings" }, UIManager.loadedObjects.Select(o => o.name));
         Host.Key("Escape");

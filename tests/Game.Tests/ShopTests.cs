@@ -37,6 +37,7 @@ public class ShopTests : GameTest
         Assert.False(PlayerData.OwnedBalls[2]);
 
         Host.Click("btn_Back_Shop");
+        Host.Wait(0.1f);
         Host.Click("btn_2Color");
         Host.Wait(1);
         Assert.Equal("Ball_1(Clone)", Player.name);
@@ -135,6 +136,7 @@ public class ShopTests : GameTest
         }
         Host.Click("Menu_Upgrade");
         Assert.Equal("Upgrade", Top);
+        Host.Wait(0.1f);
         Host.Click("btn_Back_Upgrade");
         Assert.Equal("MainUI", Top);
     }

@@ -137,9 +137,9 @@ public class Alarm : MonoBehaviour {
 				
 				for ( int i = 0; i < price.Length; i++ ) {
 				
-					// No break: one affordable price is enough, and later matches just set it
-					// again.
-					if ( PlayerData.Coin >= price[ i ] ) {
+					// No break: one affordable price of an upgrade below level 10 is enough, and
+					// later matches just set it again.
+					if ( levels[ i ] < 10 && PlayerData.Coin >= price[ i ] ) {
 							
 						Image_Alarm.SetActive( true );
 						

@@ -12,6 +12,8 @@ public class BGMControl : MonoBehaviour {
 	* BGM이 시작되는 위치
 	*/
 	public int startBGMPoint;
+
+	private bool bWaiting;
 	
 	/**
 	* 시작시 초기화
@@ -26,12 +28,13 @@ public class BGMControl : MonoBehaviour {
 	* Logo 호출후 BGM이 재생되지 않고 있을 때 BGM을 재생
 	*/
 	public void LogoAfterBGM () {
-		// Starts only when nothing is playing, so repeated calls do not jump the track.
-		if ( !GetComponent<AudioSource>().isPlaying ) {
+		// Starts only when nothing is playing or waiting, so repeated calls do not jump the track.
+		if ( !GetComponent<AudioSource>().isPlaying && !bWaiting ) {
 			
+			bWaiting = true;
 			StartCoroutine( Wait() );
 			
-		} // if ( !GetComponent<AudioSource>().isPlaying )
+		} // if ( !GetComponent<AudioSource>().isPlaying && !bWaiting )
 		
 	} // void LogoAfterBGM ()
 
@@ -61,6 +64,7 @@ public class BGMControl : MonoBehaviour {
 			
 			yield return new WaitForSeconds( 0.0f );
 		}
+		bWaiting = false;
 		
 		// The int overload excludes the upper bound, giving 0 to 4, one per case.
 		startBGMPoint = Random.Range( 0, 5 );

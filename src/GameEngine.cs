@@ -316,6 +316,13 @@ public class GameEngine : MonoBehaviour {
     /// </summary>
     public void ColorSpreadPool() // 색상 번짐 오브젝트 풀링
     {
+        // Once the live count reaches ColorSpreadEA, the oldest spread is hidden and dropped from
+        // the front of the list, so the new one can take its place.
+        if (ColorSpread.Count > 0 && ColorSpread.Count >= ColorSpreadEA)
+        {
+            ColorSpread[0].SetActive(false);
+            ColorSpread.RemoveAt(0);
+        }
         for (int i = 0; i < ColorSpread_Origin.Count; i++)
         {
             if (!ColorSpread_Origin[i].activeInHierarchy)
@@ -328,13 +335,6 @@ public class GameEngine : MonoBehaviour {
             }
         }
 
-        // Once the live count reaches ColorSpreadEA, the oldest spread is hidden and dropped from
-        // the front of the list.
-        if (ColorSpread.Count >= ColorSpreadEA)
-        {
-            ColorSpread[0].SetActive(false);
-            ColorSpread.RemoveAt(0);
-        }
         // The sorting order is the list index, so newer spreads draw over older ones.
         for(int i = 0; i < ColorSpread.Count; i++)
         {

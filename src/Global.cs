@@ -18,6 +18,14 @@ public class Global : MonoBehaviour {
 		// ball is idle between taps.
 		Screen.sleepTimeout = -1;
 
+		// bCreated is static, so it survives a scene reload. A second Global is destroyed at once,
+		// and the statics below keep pointing at the first one's components and sound objects.
+		if (bCreated)
+		{
+			Destroy(gameObject);
+			return;
+		}
+
 		heyzap = GetComponent<ThirdParty_AD> ();
 
 		pUnityIAP = GetComponent<UnityIAP> ();
@@ -37,8 +45,7 @@ public class Global : MonoBehaviour {
 		LoadStrings ();
 		BallData ();
 
-		// bCreated is static, so it survives a scene reload. Only the first Global and its three
-		// sound objects are kept across scenes, while the loads above run on every Awake.
+		// Only the first Global and its three sound objects are kept across scenes.
 		if (bCreated == false)
 		{
 			bCreated = true;

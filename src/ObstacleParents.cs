@@ -71,6 +71,8 @@ public class ObstacleParents : MonoBehaviour {
 		}
 		else
 		{
+			// Only this enable's roll may make a double-colour obstacle; an earlier one is cleared.
+			nDoubleColor = 0;
 			// The protection is used up once: only the next obstacle after fever is forced to a
 			// circle.
 			if(engine.bProtectFromFever)

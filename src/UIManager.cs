@@ -408,7 +408,7 @@ public class UIManager : MonoBehaviour
     {
         UICLose();
         Revive.SetActive(true);
-        tweenAlpha = Popup.GetComponent<TweenAlpha>();
+        tweenAlpha = Revive.GetComponent<TweenAlpha>();
         tweenAlpha.ResetToBeginning();
         tweenAlpha.PlayForward();
         loadedObjects.Add(Revive);
@@ -442,7 +442,7 @@ public class UIManager : MonoBehaviour
     {
         UICLose();
         Result.SetActive(true);
-        tweenAlpha = Popup.GetComponent<TweenAlpha>();
+        tweenAlpha = Result.GetComponent<TweenAlpha>();
         tweenAlpha.ResetToBeginning();
         tweenAlpha.PlayForward();
         loadedObjects.Add(Result);

@@ -189,8 +189,10 @@ namespace StandIn
 
         internal static void Destroy(Object obj)
         {
-            GameObject go = obj as GameObject ?? ((Component)obj).gameObject;
-            doomed.Add(go);
+            // An asset such as a texture has no object in the scene to remove.
+            GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
+            if (go != null)
+                doomed.Add(go);
         }
 
         public static void LoadScene(string name) { nextScene = name; }

@@ -36,6 +36,7 @@ public class DeathTests : GameTest
         Assert.Contains("leaderboard: report 3 to YOUR_LEADERBOARD_ID_2", Log.Lines);
         Host.Click("btn_NoThanks");
         Assert.Equal("Result", Top);
+        Host.Wait(0.1f);
         Host.Click("btn_ResultShop");
         Assert.False(UI.GameoverPanel.activeSelf);
         Host.Wait(0.1f);

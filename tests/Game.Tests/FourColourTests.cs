@@ -7,7 +7,7 @@ public class FourColourTests : GameTest
 {
     public FourColourTests() : base(false) { }
 
-    /// <summary>High quality (2) turns the newest spread black at the merge; low quality (1) shows no spread to turn.</summary>
+    /// <summary>High quality (2) shows up to 7 spreads, low quality (1) one; the newest turns black at the merge.</summary>
     [Theory]
     [InlineData(2)]
     [InlineData(1)]
@@ -28,10 +28,10 @@ public class FourColourTests : GameTest
         Host.Press(both[0], true);
         Host.Wait(0.02f);
         Assert.True(Ball.bShoot);
-        SpriteRenderer spread = GameEngine.ColorSpread.Select(s => s.GetComponent<SpriteRenderer>()).LastOrDefault();
-        Assert.Equal(resolutionMode == 1, spread == null);
-        if (spread != null)
-            Assert.NotEqual(new Color(0, 0, 0), spread.color);
+        Assert.InRange(GameEngine.ColorSpread.Count, 1, Engine.ColorSpreadEA);
+        SpriteRenderer spread = GameEngine.ColorSpread.Last().GetComponent<SpriteRenderer>();
+        Assert.True(spread.gameObject.activeSelf);
+        Assert.NotEqual(new Color(0, 0, 0), spread.color);
         Host.Press(both[1], true);
         Host.Press(both[0], false);
         NoExceptions();
@@ -39,8 +39,7 @@ public class FourColourTests : GameTest
         bool[] colours = { shot.bCyan, shot.bMagenta, shot.bYellow, shot.bBlack };
         Assert.True(shot.bDoubleColor);
         Assert.Equal(both, Buttons.Where((b, i) => colours[i]));
-        if (spread != null)
-            Assert.Equal(new Color(0, 0, 0), spread.color);
+        Assert.Equal(new Color(0, 0, 0), spread.color);
         Host.Wait(0.3f);
         Assert.Equal(score + 1, GameEngine.Score);
     }
@@ -53,12 +52,20 @@ public class FourColourTests : GameTest
         Host.Click("GoTo250");
         for (int i = 0; i < 200 && NextColours().Length < 2; i++)
             Hit();
+        ObstacleParents parents = GameEngine.Obs[GameEngine.QueueStack].GetComponent<Goal>().Obstacle_1.GetComponent<ObstacleParents>();
         int score = GameEngine.Score;
         Shoot(NextColours()[0]);
         Host.Wait(0.5f);
         Assert.Equal(score, GameEngine.Score);
         Assert.Equal(0, Player.Combo);
         Assert.False(Ball.bDead);
+
+        // After a fever the next obstacle shown is a circle, even on a goal that had a double colour.
+        parents.gameObject.SetActive(false);
+        Engine.bProtectFromFever = true;
+        parents.gameObject.SetActive(true);
+        Assert.True(parents.Obs.activeSelf);
+        Assert.False(parents.DoubleColor.activeSelf);
     }
 
     [Fact]

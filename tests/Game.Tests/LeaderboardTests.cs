@@ -16,6 +16,7 @@ public class LeaderboardTests : GameTest
             Host.Wait(0.2f);
         Host.Wait(1.2f);
         Host.Click("btn_NoThanks");
+        Host.Wait(0.1f);
         Host.Click("btn_ResultLeaderboard");
         Assert.Equal("leaderboard: board: YOUR_LEADERBOARD_ID_2 3", Log.Lines.Last(l => l.StartsWith("leaderboard")));
         Host.Click("btn_Home");

@@ -53,12 +53,12 @@ public class PromotionTests : GameTest
         share.ButtonShare();
         share.ButtonShare();
         Host.Wait(0.1f);
-        string file = Directory.GetFiles(Application.persistentDataPath, "*.jpg").Single();
+        string file = Directory.GetFiles(Application.persistentDataPath, "*.png").Single();
         byte[] png = File.ReadAllBytes(file);
         Assert.Equal(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }, png.Take(8));
         Assert.Equal(1080, png[16] << 24 | png[17] << 16 | png[18] << 8 | png[19]);
         string intent = Assert.Single(Log.Lines, l => l.StartsWith("intent:"));
         Assert.Contains("extra.STREAM=file://" + file, intent);
-        Assert.Contains("type=image/jpeg", intent);
+        Assert.Contains("type=image/png", intent);
     }
 }

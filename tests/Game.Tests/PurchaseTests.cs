@@ -66,6 +66,10 @@ public class PurchaseTests : GameTest
         Assert.DoesNotContain(Log.Lines, l => l.StartsWith("ad: banner"));
         Assert.Equal("+60", Get<UILabel>("txt_ADCoin").text);
         Assert.Equal(-700f, Host.Find("MenuButtons").transform.localPosition.y);
+        Host.Click("Menu_Player");
+        Host.Wait(0.1f);
+        Host.Click("btn_Back_Shop");
+        Assert.Equal(-700f, Host.Find("MenuButtons").transform.localPosition.y);
         for (int i = 0; i < 5; i++)
             UI.Home();
         Assert.DoesNotContain("ad: interstitial shown", Log.Lines);

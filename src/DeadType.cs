@@ -54,7 +54,7 @@ public class DeadType : MonoBehaviour {
         if(Global.bReserveAD == true)
         {
             Global.bReserveAD = false;
-            Global.ADType = 1;
+            Global.ADType = (int)Global.ADState.REWARD;
             Global.heyzap.RewardShow();
         }
 

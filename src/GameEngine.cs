@@ -633,13 +633,13 @@ public class GameEngine : MonoBehaviour {
         switch (button.name)
         {
             case "GoTo250":
-                PlayerData.Coin -= 50;
+                PlayerData.Coin -= elevate_1_price;
                 PlayerPrefs.SetInt("Coin", PlayerData.Coin);
                 Score = 250;
                 Timer.playTime = 80;
                 break;
             case "GoTo500":
-                PlayerData.Coin -= 100;
+                PlayerData.Coin -= elevate_2_price;
                 PlayerPrefs.SetInt("Coin", PlayerData.Coin);
                 Score = 500;
                 Timer.playTime = 160;

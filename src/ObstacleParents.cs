@@ -43,9 +43,9 @@ public class ObstacleParents : MonoBehaviour {
 
 	void CreateObstacle()
 	{
-		// In tutorial steps 0..8 of mode 0, the obstacle is always a circle. Step 9 shows the
+		// In tutorial steps 0..8 of Color_2, the obstacle is always a circle. Step 9 shows the
 		// double-colour obstacle.
-		if (engine.nTutorialStack <= 9 && engine.bStartTutorial && GameEngine.mode == 0) {
+		if (engine.nTutorialStack <= 9 && engine.bStartTutorial && GameEngine.mode == GameEngine.GameMode.Color_2) {
 			if (engine.nTutorialStack == 9)
 			{
 				DoubleColor.SetActive (true);

@@ -264,8 +264,7 @@ public class Ball : MonoBehaviour {
 
                 // 공의 회전
                 Vector3 outV;
-                Vector3 targetPos = Dir;
-                outV = (targetPos - PrevDir).normalized;
+                outV = (Dir - PrevDir).normalized;
                 DirRot = Mathf.Atan2(outV.y, outV.x) * Mathf.Rad2Deg;
 
                 // Atan2 measures from +x, so subtracting 90 turns the ball's local +y toward the

@@ -25,7 +25,7 @@ public class TextReader {
 
         for (int i = 0 ; i < lines.Length ; i++)
         {
-            string[] fields = CSVParser.Split(lines[i].Substring(0, lines[i].Length));
+            string[] fields = CSVParser.Split(lines[i]);
 
             // The column count comes from the first line. A later line with more fields throws
             // when it is stored.
@@ -53,7 +53,7 @@ public class TextReader {
 
         for (int i = 0; i < lines.Length; i++)
         {
-            string[] fields = CSVParser.Split(lines[i].Substring(0, lines[i].Length));
+            string[] fields = CSVParser.Split(lines[i]);
             // Every line, including an empty trailing one, must have at least language + 1 fields
             // or this throws.
             values[i] = fields[language].Replace("\"", string.Empty);

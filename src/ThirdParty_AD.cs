@@ -57,9 +57,7 @@ public class ThirdParty_AD : MonoBehaviour
     
     public void RequestBannerAd()
     {
-        string adUnitId = string.Empty;
-
-        adUnitId = android_banner_id;
+        string adUnitId = android_banner_id;
 
         // Sized from a 720x1280 layout with a 100 px banner, converted to dp as px·160/dpi.
         // Example: 1080x1920 at 480 dpi gives 100·1.5·160/480 = 50 dp tall and 1080·160/480 = 360

@@ -818,10 +818,10 @@ public class UIManager : MonoBehaviour
         Shop_BallName.bitmapFont = Global.Fonts[PlayerData.Font];
         Shop_BallNum.bitmapFont = Global.Fonts[PlayerData.Font];
         Shop_Description.bitmapFont = Global.Fonts[PlayerData.Font];
-        Shop_BallName.text = Balls[num].BallName.ToString();
+        Shop_BallName.text = Balls[num].BallName;
         // The count is shown 1-based: BallNum 0 out of 10 balls reads "1 / 10".
         Shop_BallNum.text = (Balls[num].BallNum + 1) + " / " + Balls.Length;
-        Shop_Description.text = Balls[num].Description.ToString();
+        Shop_Description.text = Balls[num].Description;
     }
 
     /// <summary>

@@ -530,7 +530,7 @@ public class Ball : MonoBehaviour {
     }
     
     // 원래 위치로 돌아가기
-    void Return(Animator col) {
+    void Return(Animator obstacleAnim) {
         Global.soundAudio.PlayOneShot(Global.BlockSound);
 
         // Clearing the queue makes Move take the return branch, because Obj_Queue.Count is 0 while
@@ -546,7 +546,7 @@ public class Ball : MonoBehaviour {
         bShoot = false;
         bReturn = true;
 
-        col.SetTrigger("Hit");
+        obstacleAnim.SetTrigger("Hit");
         anim.SetTrigger("Hit");
     }
     
